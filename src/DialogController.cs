@@ -71,10 +71,16 @@ public class DialogController : MonoBehaviour
 
     /// <summary>
     /// Choices beyond the third are ignored because only three choice buttons exist. Buttons are
-    /// cleared first so a dialog with fewer choices hides the previous dialog's extra ones.
+    /// cleared first so a dialog with fewer choices hides the previous dialog's extra ones. A null
+    /// dialog ends the conversation as the exit button does.
     /// </summary>
     void NextDialog(DialogSO nextDialog)
     {
+        if (nextDialog == null)
+        {
+            HandleClose();
+            return;
+        }
         ResetButtons();
         currentText = 0;
         showButtons.Value = false;

@@ -105,12 +105,17 @@ public class FoodSelectorController : MonoBehaviour
 
     /// <summary>
     /// Fills buttons symmetrically around the middle (Btn3): one ingredient goes centre, two go to
-    /// Btn2 and Btn4, four skip the centre. Buttons not listed keep their previous ingredient; at
-    /// most five are shown.
+    /// Btn2 and Btn4, four skip the centre. All five are emptied first, so buttons not listed hold
+    /// nothing; at most five are shown.
     /// </summary>
     void SetButtons()
     {
         Debug.Log(ingredients.Count);
+        btn1.RemoveIngredient();
+        btn2.RemoveIngredient();
+        btn3.RemoveIngredient();
+        btn4.RemoveIngredient();
+        btn5.RemoveIngredient();
         if (ingredients.Count == 0)
         {
             return;

@@ -3,8 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Bands are 0-10, 10-40, 40-60, 60-90 and 90-100.
 /// </summary>
-public enum HeatMeterState { FREEZING, COOL, PERFECT_SIMMER, HEATED, BURNING };
-
 public class HeatMeter : MonoBehaviour
 {
     public float initialMeter;
