@@ -19,6 +19,8 @@ public class Enemy : MonoBehaviour
         desires.Get().Remove(recipe.type);
         if (desires.Get().Count == 0)
         {
+            // Leaves the field at once, so the spawner places the next enemy among the living only.
+            gameObject.SetActive(false);
             GameplayEvents.EnemyDeath(this);
             Destroy(gameObject);
         }

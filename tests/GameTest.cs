@@ -17,13 +17,13 @@ public abstract class GameTest
         foreach (var command in commands) Commands.Run(command);
     }
 
-    /// <summary>What the commands write, the game's log included.</summary>
-    protected static string Output(params string[] commands)
+    /// <summary>What the game logs while it acts.</summary>
+    protected static string Output(Action act)
     {
         var console = Console.Out;
         var written = new StringWriter();
         Console.SetOut(written);
-        try { Run(commands); }
+        try { act(); }
         finally { Console.SetOut(console); }
         return written.ToString();
     }
