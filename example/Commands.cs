@@ -52,8 +52,10 @@ public static class Commands
                 Act(string.Join(' ', words[2..]), o => Each<IPointerExitHandler>(o, h => h.OnPointerExit(new PointerEventData())));
                 break;
             case "drag": Act(words[1], o => Act(words[2], target => Drag(o, target), false)); break;
-            case "touch": Act(words[1], o => Act(words[2], other => o.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()), false)); break;
-            case "leave": Act(words[1], o => Act(words[2], other => o.SendMessage("OnTriggerExit", other.GetComponent<Collider>()), false)); break;
+            case "touch" or "leave":
+                var message = words[0] == "touch" ? "OnTriggerEnter" : "OnTriggerExit";
+                Act(words[1], o => Act(words[2], other => o.SendMessage(message, other.GetComponent<Collider>()), false));
+                break;
             case "show": Act(rest, Show, false); break;
             default: Console.WriteLine("unknown command: " + words[0]); break;
         }
@@ -113,9 +115,9 @@ public static class Commands
     {
         Console.WriteLine($"{target.name}: active {target.activeSelf}, position {target.transform.position}");
         var widget = target.GetComponent<RiveWidget>();
-        foreach (var (path, value) in widget?.StateMachine?.ViewModelInstance.Values() ?? Enumerable.Empty<System.Collections.Generic.KeyValuePair<string, object>>())
+        if (widget && widget.StateMachine != null)
         {
-            Console.WriteLine($"  {path} = {value}");
+            foreach (var (path, value) in widget.StateMachine.ViewModelInstance.Values()) Console.WriteLine($"  {path} = {value}");
         }
         var text = target.GetComponent<TMP_Text>();
         if (text) Console.WriteLine($"  text = {text.text.Replace("\n", "\\n")}");

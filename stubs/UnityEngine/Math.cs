@@ -117,8 +117,6 @@ namespace UnityEngine
             var length = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return new(q.x / length, q.y / length, q.z / length, q.w / length);
         }
-
-        public override string ToString() => $"({x:0.00000}, {y:0.00000}, {z:0.00000}, {w:0.00000})";
     }
 
     public struct Color
