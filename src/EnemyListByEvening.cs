@@ -42,7 +42,7 @@ public class EnemyListByEveningSO : ScriptableObject
 
     }
     /// <summary>
-    /// Has no fallback: a day with no entry gives 0, and then nothing spawns at combat start.
+    /// Falls back to the first day's maximum as the enemies do, and gives 0 if that is missing too.
     /// </summary>
     public int GetMaxEnemiesInFight()
     {
@@ -55,7 +55,7 @@ public class EnemyListByEveningSO : ScriptableObject
             }
         }
 
-        return 0;
+        return dayAndEnemiesList.Find(dayAndEnemies => dayAndEnemies.day.Equals(new Date(3, 5, 2001)))?.enemySpawnList.MaxEnemiesInFight ?? 0;
     }
 }
 

@@ -62,9 +62,9 @@ public class EnemySpawner : MonoBehaviour
         enemiesToSpawn.Remove(enemy);
         var newEnemy = Instantiate(enemy);
         newEnemy.transform.position = new Vector3(Random.Range(-5f, 5f), 1.5f, 0);
-        // Rerolls x in [-5, 5] until the spawn is at least 3 units from every other Enemy. That
-        // room fits at most about four enemies; more would loop forever.
-        while (AreThereEnemiesClose(newEnemy))
+        // Rerolls x in [-5, 5] until the spawn is at least 3 units from every other Enemy, at most
+        // 100 times: two enemies can already leave no such spot, and then the last roll stays.
+        for (var tries = 0; tries < 100 && AreThereEnemiesClose(newEnemy); tries++)
         {
             newEnemy.transform.position = new Vector3(Random.Range(-5f, 5f), 1.5f, 0);
         }

@@ -99,6 +99,8 @@ public class PauseMenuController : MonoBehaviour
         isPaused = true;
         // Anything driven by scaled time stops here. OnResumeGame restores it to 1.
         Time.timeScale = 0;
+        // A resume in the last second has the canvas hidden soon; that must not hide this pause.
+        StopAllCoroutines();
         canvas.enabled = true;
     }
 
@@ -130,6 +132,7 @@ public class PauseMenuController : MonoBehaviour
     {
         Debug.Log("OnResumeGame");
         pauseScreenIsOpen.Value = false;
+        settingsScreenIsOpen.Value = false;
         isPaused = false;
         Time.timeScale = 1;
         // The canvas stays on for one second so the closing animation stays visible.

@@ -29,7 +29,7 @@ public class Plater : MonoBehaviour
             }
             else
             {
-                // Assumes currentFood is set; a second food with no first would fail here.
+                // currentFood is set here: SetFood(null) hands the first slot to the second food.
                 FinishPlate(currentFood, finishingFood);
             }
         }
@@ -81,14 +81,15 @@ public class Plater : MonoBehaviour
     }
 
     /// <summary>
-    /// Null clears the first slot. The first food fills it, and a different second food starts
-    /// plating.
+    /// Null clears the first slot, which a second food on its way then takes. The first food fills
+    /// it, and a different second food starts plating.
     /// </summary>
     public void SetFood(IngredientView ingredientView)
     {
         if (ingredientView == null)
         {
-            currentFood = null;
+            currentFood = finishingFood;
+            finishingFood = null;
             return;
         }
 

@@ -16,7 +16,8 @@ public class RecipesMasterDataSO : ScriptableObject
     
     /// <summary>
     /// Sorts the ingredients and compares only the first two, so a recipe's Ingredients must be
-    /// stored in the same sorted order and hold at least two entries.
+    /// stored in the same sorted order and hold at least two entries; a single ingredient gives the
+    /// bad recipe.
     /// </summary>
     public RecipeSO GetRecipeByIngredients (List<Ingredient> ingredients)
     {
@@ -32,8 +33,8 @@ public class RecipesMasterDataSO : ScriptableObject
             return null;
         }
         ingredientsSO.Sort();
-        // Two ingredients with the same name always give the bad recipe.
-        if(ingredientsSO[0].Name == ingredientsSO[1].Name)
+        // One ingredient, or two with the same name, always give the bad recipe.
+        if(ingredientsSO.Count < 2 || ingredientsSO[0].Name == ingredientsSO[1].Name)
         {
             return _badRecipe;
         }

@@ -16,6 +16,7 @@ public class SingleTimerController : MonoBehaviour
     public Color bgColor;
     ViewModelInstanceTriggerProperty startTimer;
     bool alredyTriggered = false;
+    bool timerRunning = false;
     public System.Action onTimerEnds;
 
     void OnEnable()
@@ -41,7 +42,12 @@ public class SingleTimerController : MonoBehaviour
             {
                 startTimer.OnTriggered += () =>
                 {
-                    StartCoroutine(TimerCouroutine());
+                    // The coroutine fires the trigger again, which must not start a second one.
+                    if (!timerRunning)
+                    {
+                        timerRunning = true;
+                        StartCoroutine(TimerCouroutine());
+                    }
                 };
                 // A StartTimer call made before loading is remembered and replayed here.
                 if (alredyTriggered)

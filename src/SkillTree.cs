@@ -41,7 +41,9 @@ public class SkillTree : ISkillTreeStatesGetter
     public static void UnlockSelectedPerk()
     {
         if (_currentOwner == null || selectedPerk == null) return;
-        // Only the cost is checked here; whether the perk follows an unlocked one is not.
+        // Only a perk that the tree shows as available can be unlocked, not an owned or a locked one.
+        if (!SkillTreeFactory.NewSkillTree(_currentOwner).PerkStates.Exists(node =>
+                node.PerkData == selectedPerk && node.State is PerkState.Available or PerkState.Unlockable)) return;
         if (_currentOwner.PerkPoints < selectedPerk.Cost)
         {
             Debug.Log("Not enough perk points to unlock " + selectedPerk.Title);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 
@@ -74,11 +75,12 @@ public class SkillTreeView : MonoBehaviour
     
     /// <summary>
     /// Each state goes to the first view with the same perk asset; perks without a view are
-    /// skipped, and on duplicate nodes the last one shown wins.
+    /// skipped. Locked nodes are shown first, so a perk's duplicate node from a locked parent never
+    /// hides its state from an unlocked one.
     /// </summary>
     private void SetupPerkViews()
     {
-        foreach (SkillTree.Node perkState in skillTreeStatesGetter.PerkStates)
+        foreach (SkillTree.Node perkState in skillTreeStatesGetter.PerkStates.OrderBy(node => node.State != SkillTree.PerkState.Locked))
         {
             foreach (PerkView perkView in perks)
             {

@@ -25,11 +25,11 @@ public class TimerSystem : MonoBehaviour
 
     private void Update()
     {
-        // Finished timers are removed after the loop because changing the list while iterating it
-        // throws.
+        // Finished timers are removed after the loop, and the loop walks a copy, because changing
+        // the list while iterating it throws; a timer made by a callback ticks from the next frame.
         List<Timer> completedTimers = new List<Timer>();
         
-        foreach (var timer in activeTimers)
+        foreach (var timer in new List<Timer>(activeTimers))
         {
             timer.Tick(Time.deltaTime);
             if (timer.IsComplete)

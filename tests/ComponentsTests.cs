@@ -23,8 +23,12 @@ public class ComponentsTests : GameTest
         Assert.Equal(new Vector3(1, 2, 3), timers[1].transform.position);
         Assert.Equal((1f, Color.red), (View(timers[0], "Timer"), View(timers[0], "Color")));
         Assert.Equal((0.5f, Color.green), (View(timers[1], "Timer"), View(timers[1], "Color")));
+        // The running countdown fires its start trigger once more, and that starts no second countdown.
+        var starts = 0;
+        timers[0].GetComponent<RiveWidget>().StateMachine.ViewModelInstance.GetTriggerProperty("StartTimer").OnTriggered += () => starts++;
 
         Run("wait 0.9");
+        Assert.Equal(1, starts);
         Assert.Equal(2, All<SingleTimerController>().Length);
         Run("wait 0.2");
         Assert.Equal(new[] { timers[1] }, All<SingleTimerController>());

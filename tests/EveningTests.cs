@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -39,16 +40,23 @@ public class EveningTests : GameTest
         GameplayEvents.OnEnemiesOver -= Over;
         Assert.Empty(All<Enemy>());
         Assert.Equal(1, over);
+
+        // Two enemies that leave no spot 3 apart in the spawn range: the next one still spawns.
+        Run("click StartEvening");
+        All<Enemy>()[0].transform.position = new Vector3(-2.5f, 1.5f, 0);
+        All<Enemy>()[1].transform.position = new Vector3(2.5f, 1.5f, 0);
+        Assert.True(Task.Run(() => Run("click StartEvening")).Wait(5000));
+        Assert.Equal(4, All<Enemy>().Length);
     }
 
     [Fact]
-    public void A_day_without_a_list_falls_back_to_the_first_days_enemies_but_not_its_maximum()
+    public void A_day_without_a_list_falls_back_to_the_first_days_enemies_and_maximum()
     {
         var list = game.EnemyList;
         Game.Set(list.dayDataSO, "CurrentDay", new Date(4, 5, 2001));
         var enemies = list.dayAndEnemiesList[0].enemySpawnList.Enemies;
         Assert.Contains("Error: No enemies found for day 4/5/2001", Output(() => Assert.Same(enemies, list.GetEnemiesForCurrentEvening())));
-        Assert.Equal(0, list.GetMaxEnemiesInFight());
+        Assert.Equal(2, list.GetMaxEnemiesInFight());
 
         list.dayAndEnemiesList[0].day = new Date(1, 1, 2002);
         Assert.Null(list.GetEnemiesForCurrentEvening());

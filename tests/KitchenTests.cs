@@ -128,7 +128,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void Cooking_ignores_empty_buttons_and_unselected_cooks_and_warns_without_a_prefab()
+    public void Cooking_ignores_empty_buttons_and_unselected_cooks_warns_without_a_prefab_and_lets_a_timer_start_one()
     {
         Run("scene 1", "click Cook", "trigger FoodSelector Btn3/OnClick");
         FoodSelectorController.currentCook = null;
@@ -138,6 +138,11 @@ public class KitchenTests : GameTest
         var salt = ScriptableObject.CreateInstance<IngredientSO>();
         Game.Set(salt, "_name", "Salt");
         Assert.Contains("Warning: Prefab for Salt is null", Output(() => GameplayEvents.IngredientDone(salt, 1)));
+
+        var done = 0;
+        new Timer(0.1f, () => new Timer(0.1f, () => done++).SetSpeedModifier(1)).SetSpeedModifier(1);
+        Assert.DoesNotContain("Error", Output(() => Run("wait 0.3")));
+        Assert.Equal(1, done);
     }
 
     [Fact]
@@ -157,7 +162,11 @@ public class KitchenTests : GameTest
         Assert.InRange(tomato.transform.position.y, -2.9f, -2.6f);
         var lettuce = All<IngredientView>().Single(v => v != tomato);
         lettuce.ingredient = new Ingredient(game.Lettuce, 0.4f);
-        Run("drag Ingredient(Clone)#2 Plate", "wait 0.2");
+        Run("drag Ingredient(Clone)#2 Plate");
+        plater.SetFood(null);
+        Assert.DoesNotContain("Error", Output(() => Run("wait 0.2")));
+        Assert.Same(lettuce, plater.currentFood);
+        Run("drag Ingredient(Clone) Plate", "wait 0.2");
 
         var dish = Get<RecipeView>("Dish(Clone)");
         Assert.Equal(("Salad", FoodType.Salad), (dish.recipe.Title, dish.recipe.type));
@@ -167,7 +176,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void Recipe_lookup_sorts_by_id_and_gives_the_bad_recipe_for_same_names_or_unknown_pairs()
+    public void Recipe_lookup_sorts_by_id_and_gives_the_bad_recipe_for_one_ingredient_same_names_or_unknown_pairs()
     {
         RecipeSO Lookup(params IngredientSO[] ingredients) =>
             game.Recipes.GetRecipeByIngredients(ingredients.Select(i => new Ingredient(i, 1)).ToList());
@@ -178,6 +187,7 @@ public class KitchenTests : GameTest
         Assert.Equal("Bolognese", Lookup(game.Pasta, game.Beef).Name);
         Assert.Equal("Burnt Mess", Lookup(game.Beef, twin).Name);
         Assert.Equal("Burnt Mess", Lookup(game.Tomato, game.Pasta).Name);
+        Assert.Equal("Burnt Mess", Lookup(game.Tomato).Name);
         Assert.Null(Lookup());
     }
 

@@ -10,22 +10,27 @@ public class MenusTests : GameTest
     static string Text(string name) => Get<TMP_Text>(name).text;
 
     [Fact]
-    public void Skill_tree_shows_states_points_and_perk_text_and_unlocks_what_the_points_pay()
+    public void Skill_tree_shows_states_points_and_perk_text_and_unlocks_only_an_available_perk_the_points_pay()
     {
         Run("scene 1");
         Assert.Equal(new[] { Color.green, Color.yellow, Color.gray }, Icons());
         Assert.Equal(("1", "1"), (Text("PerkPoints"), Text("CookLevel")));
 
+        game.CookTree.perkPoints = 2;
         Run("click Perk3", "click Unlock");
         Assert.Equal(("Head Chef", "Runs the whole kitchen."), (Text("PerkTitle"), Text("PerkDescription")));
-        Assert.Equal("1", Text("PerkPoints"));
+        Assert.Equal("2", Text("PerkPoints"));
         Assert.False(game.CookTree.Perks[2].Unlocked);
 
-        Run("click Perk2", "click Unlock");
+        Run("click Perk2", "click Unlock", "click Unlock");
         Assert.Equal("Salad Days", Text("PerkTitle"));
-        Assert.Equal("0", Text("PerkPoints"));
+        Assert.Equal("1", Text("PerkPoints"));
         Assert.True(game.CookTree.Perks[1].Unlocked);
         Assert.Equal(new[] { Color.green, Color.green, Color.red }, Icons());
+
+        Run("click Perk3", "click Unlock");
+        Assert.Equal("1", Text("PerkPoints"));
+        Assert.False(game.CookTree.Perks[2].Unlocked);
     }
 
     [Fact]

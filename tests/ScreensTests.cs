@@ -41,8 +41,14 @@ public class ScreensTests : GameTest
 
         Run("key Escape", "key Escape");
         Assert.Equal(1, Time.timeScale);
+        Run("wait 0.5", "key Escape", "wait 0.6");
+        Assert.True(Get<Canvas>("PauseMenu").enabled);
 
-        Run("key Escape", "trigger PauseMenu PauseScreen/ExitBtn/OnClick");
+        Run("trigger PauseMenu PauseScreen/SettingsBtn/OnClick", "key Escape", "key Escape");
+        Assert.Equal(true, View("PauseMenu", "PauseScreen/IsOpen"));
+        Assert.Equal(false, View("PauseMenu", "SettingsScreen/IsOpen"));
+
+        Run("trigger PauseMenu PauseScreen/ExitBtn/OnClick");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Null(CalendarController.instance);
     }
