@@ -16,7 +16,7 @@ public class EveningTests : GameTest
     }
 
     [Fact]
-    public void The_evening_keeps_up_to_the_maximum_apart_replaces_the_dead_and_ends_when_pool_and_field_are_empty()
+    public async Task The_evening_keeps_up_to_the_maximum_apart_replaces_the_dead_and_ends_when_pool_and_field_are_empty()
     {
         Run("scene 1", "click StartEvening");
         var enemies = All<Enemy>();
@@ -45,7 +45,7 @@ public class EveningTests : GameTest
         Run("click StartEvening");
         All<Enemy>()[0].transform.position = new Vector3(-2.5f, 1.5f, 0);
         All<Enemy>()[1].transform.position = new Vector3(2.5f, 1.5f, 0);
-        Assert.True(Task.Run(() => Run("click StartEvening")).Wait(5000));
+        await Task.Run(() => Run("click StartEvening")).WaitAsync(TimeSpan.FromSeconds(5));
         Assert.Equal(4, All<Enemy>().Length);
     }
 
